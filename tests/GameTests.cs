@@ -171,15 +171,17 @@ public class GameTests
         Run("click ExitButton");
         Assert.Equal("Dungeon", Level);
         Enemy boss = Object.FindObjectsOfType<Enemy>().Single();
+        Run("wait 3.9");
         Assert.Equal(Type.Normal, boss.m_type);
-        Run("wait 4.1");
         foreach (Type form in new[] { Type.Fire, Type.Water, Type.Grass, Type.Fire })
         {
+            Run("wait 0.2");
             Assert.Equal(form, boss.m_type);
             Assert.Equal("boss_" + form.ToString().ToLower(), boss.GetComponent<SpriteRenderer>().sprite.name);
             // The boss's shots would win the fight before the last form.
             player.RestoreHealth();
-            Run("wait 5");
+            Run("wait 4.8");
+            Assert.Equal(form, boss.m_type);
         }
         while (boss.m_health > 0) boss.TakeDamage(Type.Water, Vector2.zero);
         Run("wait 1.6");
@@ -234,9 +236,9 @@ public class GameTests
     {
         player.SpawnBlood(1, Vector2.zero);
         SpriteRenderer blood = GameObject.Find("Blood(Clone)").GetComponent<SpriteRenderer>();
-        Run("wait 0.3");
+        Run("wait 0.38");
         Assert.Equal(0, blood.sortingOrder);
-        Run("wait 0.2");
+        Run("wait 0.04");
         Assert.Equal(-1, blood.sortingOrder);
     }
 
