@@ -83,11 +83,11 @@ public class Enemy : MonoBehaviour
             {
                 m_formChangeCooldown = 5.0f;
 
-                m_type = (AbilityButton.AbilityType)((int)m_type + 1);
+                m_type = m_type + 1;
 
-                // Values above Grass (3) wrap back to Fire, so the boss only uses the three
+                // Values above Grass wrap back to Fire, so the boss only uses the three
                 // elements.
-                if ((int)m_type > 3)
+                if (m_type > AbilityButton.AbilityType.Grass)
                 {
                     m_type = AbilityButton.AbilityType.Fire;
                 }
