@@ -167,10 +167,10 @@ public class Enemy : MonoBehaviour
         movementCooldown += movementCDMax * 1.5f;
 
         // The ammo parameter is not used; m_ammo is what gets spawned.
-        GameObject hit = (GameObject)Instantiate(m_ammo, transform.position + new Vector3(-3, 3, 0), Quaternion.identity);
+        GameObject shot = (GameObject)Instantiate(m_ammo, transform.position + new Vector3(-3, 3, 0), Quaternion.identity);
         // Enemy shots travel left, toward the player.
-        hit.GetComponent<Ammo>().movementDirection = -1;
-        hit.GetComponent<Ammo>().m_type = m_type;
+        shot.GetComponent<Ammo>().movementDirection = -1;
+        shot.GetComponent<Ammo>().m_type = m_type;
     }
 
     /// <summary>

@@ -69,10 +69,10 @@ public class PlayerVisMovement : MonoBehaviour
         // Shoot visually
         if (movementCooldown <= 0.9f && m_ammo != null)
         {
-            GameObject hit = (GameObject)Instantiate(m_ammo, transform.position + new Vector3(6, 1, 0), Quaternion.identity);
-            hit.GetComponent<Ammo>().m_type = m_player.m_playerAffinity;
-            hit.GetComponent<Ammo>().movementDirection = +1;
-            hit.GetComponent<Ammo>().shotByPlayer = true;
+            GameObject shot = (GameObject)Instantiate(m_ammo, transform.position + new Vector3(6, 1, 0), Quaternion.identity);
+            shot.GetComponent<Ammo>().m_type = m_player.m_playerAffinity;
+            shot.GetComponent<Ammo>().movementDirection = +1;
+            shot.GetComponent<Ammo>().shotByPlayer = true;
             m_ammo = null;
         }
 
