@@ -95,9 +95,8 @@ public class Enemy : MonoBehaviour
                 switch (m_type)
                 {
                     case AbilityButton.AbilityType.Fire:
-                        // Form modifiers multiply onto the current values and are never undone;
-                        // each full cycle halves the attack cooldown and keeps movement unchanged
-                        // overall.
+                        // Form modifiers multiply onto the current values and cancel out over a
+                        // full cycle, so each form always has the same cooldowns.
                         attackCDMax = attackCDMax / 2.0f;
                         movementCDMax = movementCDMax * 2.0f;
                         GetComponent<SpriteRenderer>().sprite = m_bossForms[0];
@@ -174,9 +173,8 @@ public class Enemy : MonoBehaviour
     }
 
     /// <summary>
-    /// Damage is 2 for a countering element, 0 for a resisted one (raised to a minimum of 1), else
-    /// 2, times 1 plus the attacker's ability level. Example: Water at level 2 against Fire does 4
-    /// * 3 = 12.
+    /// Damage is 4 for a countering element, 1 for a resisted one and 2 otherwise, times 1 plus the
+    /// attacker's ability level. Example: Water at level 2 against Fire does 4 * 3 = 12.
     /// </summary>
     public void TakeDamage(AbilityButton.AbilityType type, Vector3 pos)
     {
